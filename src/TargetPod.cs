@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns its arrow to face target every frame while enabled.
+/// </summary>
+public class TargetPod : MonoBehaviour {
+	
+	public Transform target;
+	
+	void Update () {
+		transform.LookAt(target);
+	}
+}
