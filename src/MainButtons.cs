@@ -15,5 +15,6 @@ public class MainButtons : MonoBehaviour {
 	
 	public void Btn_Play()
 	{
+		Application.LoadLevel(2);
 	}
 }
