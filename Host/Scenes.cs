@@ -117,9 +117,10 @@ public static class Scenes
 	{
 		Hud();
 		GameObject dialog = Make("gameover_dialog");
-		foreach (string name in new[] { "gameover_failed_bg", "gameover_complete_bg", "text_headshot_value", "text_reward_value", "text_target_objective", "text_total_points_value" })
+		Make("gameover_failed_bg", new Vector3(480, 320, -990), dialog).SetActive(false);
+		Make("gameover_complete_bg", new Vector3(480, 320, -990), dialog).SetActive(false);
+		foreach (string name in new[] { "text_headshot_value", "text_reward_value", "text_target_objective", "text_total_points_value" })
 			Make(name, new Vector3(480, 320, -990), dialog).AddComponent<TextMesh>();
-		Hide("gameover_failed_bg gameover_complete_bg");
 		Button("gameover_button_next", 600, 200, dialog);
 		Button("gameover_button_restart", 360, 200, dialog);
 		GameObject cam = Make("Main Camera", vehicles[0].transform.position + new Vector3(0, 30, -30), null, "MainCamera");

@@ -49,6 +49,25 @@ public abstract class GameTest
 		return Obj(name).activeInHierarchy;
 	}
 
+	protected static void Mouse(float x, float y, bool held)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.held = held;
+		Do("wait 0.02");
+	}
+
+	/// <summary>The main menu's Play button, started, with a sprite for each look.</summary>
+	protected static DialogButton PlayButton()
+	{
+		Application.LoadLevel(1);
+		Do("wait 0.1");
+		DialogButton button = Obj("button_play").GetComponent<DialogButton>();
+		button.hasTexture = true;
+		button.texture1 = button.GetComponent<SpriteRenderer>().sprite = new Sprite();
+		button.texture2 = new Sprite();
+		return button;
+	}
+
 	protected static float CameraX()
 	{
 		return GameObject.Find("Main Camera").transform.position.x;

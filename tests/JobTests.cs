@@ -159,20 +159,13 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job08_SpriteButtonShrinksAndSwapsWhilePressedAndClicksOnRelease()
 	{
-		Application.LoadLevel(1);
-		Do("wait 0.1");
-		DialogButton button = Obj("button_play").GetComponent<DialogButton>();
+		DialogButton button = PlayButton();
 		SpriteRenderer render = button.GetComponent<SpriteRenderer>();
-		button.hasTexture = true;
-		button.texture1 = render.sprite = new Sprite();
-		button.texture2 = new Sprite();
-		Input.mousePosition = new Vector3(480, 320, 0);
-		Input.held = true;
+		Mouse(480, 320, true);
 		Do("wait 0.5");
 		Assert.Same(button.texture2, render.sprite);
 		Assert.InRange(button.transform.localScale.x, 0.5f, 0.6f);
-		Input.held = false;
-		Do("wait 0.02");
+		Mouse(480, 320, false);
 		Assert.Same(button.texture1, render.sprite);
 		Assert.Equal(2, Application.loadedLevel);
 	}

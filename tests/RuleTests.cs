@@ -60,13 +60,8 @@ public class RuleTests : GameTest
 	[Fact]
 	public void DialogButton_ReleaseOffOrWhileInactiveGivesNoClick_DisabledKeepsItsLookButClicks()
 	{
-		Application.LoadLevel(1);
-		Do("wait 0.1");
-		DialogButton button = Obj("button_play").GetComponent<DialogButton>();
+		DialogButton button = PlayButton();
 		SpriteRenderer render = button.GetComponent<SpriteRenderer>();
-		button.hasTexture = true;
-		button.texture1 = render.sprite = new Sprite();
-		button.texture2 = new Sprite();
 		Mouse(480, 320, true);
 		Mouse(10, 10, false);
 		Assert.Same(button.texture1, render.sprite);
@@ -82,13 +77,6 @@ public class RuleTests : GameTest
 		Assert.Equal(1f, button.transform.localScale.x);
 		Mouse(480, 320, false);
 		Assert.Equal(2, Application.loadedLevel);
-	}
-
-	static void Mouse(float x, float y, bool held)
-	{
-		Input.mousePosition = new Vector3(x, y, 0);
-		Input.held = held;
-		Do("wait 0.02");
 	}
 
 	[Fact]

@@ -98,7 +98,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float time { get { return (float)Engine.now; } }
 		public static float timeSinceLevelLoad { get { return (float)(Engine.now - Engine.levelStart); } }
 	}
 
@@ -118,7 +117,7 @@ namespace UnityEngine
 		public static int width = 960, height = 640;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
@@ -150,10 +149,10 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-			if (File.Exists(file + ".wav")) return new AudioClip { name = path };
+			if (File.Exists(file + ".wav")) return new AudioClip();
 			if (!File.Exists(file + ".png")) return null;
 			byte[] h = File.ReadAllBytes(file + ".png");
-			return new Texture2D((h[16] << 24) | (h[17] << 16) | (h[18] << 8) | h[19], (h[20] << 24) | (h[21] << 16) | (h[22] << 8) | h[23]) { name = path };
+			return new Texture2D((h[16] << 24) | (h[17] << 16) | (h[18] << 8) | h[19], (h[20] << 24) | (h[21] << 16) | (h[22] << 8) | h[23]);
 		}
 	}
 

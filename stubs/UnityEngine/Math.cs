@@ -26,7 +26,6 @@ namespace UnityEngine
 			return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
 		}
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion

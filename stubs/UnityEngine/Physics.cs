@@ -9,13 +9,13 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 
 		internal bool Active { get { return enabled && !destroyed && !gameObject.destroyed && gameObject.activeInHierarchy; } }
 
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = transform.localScale, c = transform.position + new Vector3(center.x * s.x, center.y * s.y, center.z * s.z);
+			Vector3 s = transform.localScale, c = transform.position;
 			Vector3 half = new Vector3(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2, Math.Abs(size.z * s.z) / 2);
 			min = c - half;
 			max = c + half;
