@@ -31,8 +31,8 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
 
 		static Quaternion Axis(float degrees, float ax, float ay, float az)
 		{
@@ -42,9 +42,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Unity's order: z first, then x, then y.</summary>
-		public static Quaternion Euler(float x, float y, float z) { return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1); }
+		internal static Quaternion Euler(float x, float y, float z) { return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1); }
 
-		public static Quaternion LookRotation(Vector3 f)
+		internal static Quaternion LookRotation(Vector3 f)
 		{
 			if (f.magnitude == 0) return identity;
 			return Euler((float)(Math.Atan2(-f.y, Math.Sqrt(f.x * f.x + f.z * f.z)) * 180 / Math.PI), (float)(Math.Atan2(f.x, f.z) * 180 / Math.PI), 0);
