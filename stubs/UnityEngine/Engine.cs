@@ -40,9 +40,11 @@ namespace UnityEngine
 			routines.Add(r);
 		}
 
+		static MonoBehaviour[] Behaviours() { return GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray(); }
+
 		static void Each(string method)
 		{
-			foreach (MonoBehaviour b in GameObject.all.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()))
+			foreach (MonoBehaviour b in Behaviours())
 				if (Live(b) && b.enabled && b.started) b.Send(method);
 		}
 
@@ -54,7 +56,7 @@ namespace UnityEngine
 			frame++;
 			GUI.drawn.Clear();
 			Gizmos.lines.Clear();
-			foreach (MonoBehaviour b in GameObject.all.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()))
+			foreach (MonoBehaviour b in Behaviours())
 				if (Live(b) && b.enabled && !b.started)
 				{
 					b.started = true;
