@@ -24,14 +24,15 @@ public class Detection2 : MonoBehaviour
 	private bool isCollided;
 	
 	/// <summary>
-	/// Static, so the collision count is shared by every instance and survives until the class is
-	/// reloaded; it is never reset here.
+	/// Static, so the collision count is shared by every instance; Start clears it when a level
+	/// loads.
 	/// </summary>
 	static int count =0;
 	
 	void Start () {
 			cam = GameObject.FindWithTag("MainCamera").camera;
 			crash = (AudioClip)Resources.Load("collides");
+			count = 0;
 	}
 	
 	void Update () {

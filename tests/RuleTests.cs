@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -39,14 +38,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void Detection2_GroundHitsDoNotCountAndTheFourthOtherHitShowsGameOver()
+	public void Detection2_GroundHitsDoNotCountAndTheFourthOtherHitShowsGameOver_ARestartCountsAfresh()
 	{
-		typeof(Detection2).GetField("count", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		Application.LoadLevel(7);
 		Do("forward 2", "back 1", "forward 1", "back 1");
 		Assert.False(Shown(Failure));
 		Do("forward 1");
 		Assert.True(Shown(Failure));
+		Do("click gameover_button_restart", "forward 2", "back 1");
+		Assert.False(Shown(Failure));
 	}
 
 	[Fact]
