@@ -150,6 +150,8 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
+			if (GameObject.constructing)
+				throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if (File.Exists(file + ".wav")) return new AudioClip();
 			if (!File.Exists(file + ".png")) return null;

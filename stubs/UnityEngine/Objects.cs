@@ -47,11 +47,18 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public void SetActive(bool value) { activeSelf = value; }
 
+		internal static bool constructing;
+
+		/// <summary>Creates the component, as Unity does with Resources.Load barred in its constructor, then calls its Awake.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
-			T c = new T();
+			constructing = true;
+			T c;
+			try { c = new T(); }
+			finally { constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
+			(c as MonoBehaviour)?.Send("Awake");
 			return c;
 		}
 
