@@ -69,6 +69,7 @@ public class GameOverDialog : MonoBehaviour {
 	{
 		// Appending string.Empty turns the int into its text, e.g. 7 becomes "7".
 		text_headshot_value.text = value + string.Empty;
+		headshots = value;
 	}
 	
 	public int GetHeadshots()

@@ -6,6 +6,7 @@ public class PathShow : MonoBehaviour {
 	
 	void OnDrawGizmos ()
 	{
+		Gizmos.color = Cgizmoz;
 		
 		AllPaths = GetComponentsInChildren<Transform>();
 		

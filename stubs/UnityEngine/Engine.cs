@@ -183,6 +183,7 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
+		public static Color color;
 		public static readonly List<(Vector3 from, Vector3 to)> lines = new List<(Vector3, Vector3)>();
 		public static void DrawLine(Vector3 from, Vector3 to) { lines.Add((from, to)); }
 	}
