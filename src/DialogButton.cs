@@ -53,7 +53,7 @@ public class DialogButton : MonoBehaviour
 		// offsets.
 		px = transform.localScale.x;
 		py =  transform.localScale.y;
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = GetComponent<SpriteRenderer>();
 	}
 	
 	public void SetActive(bool s)
@@ -273,30 +273,26 @@ public class DialogButton : MonoBehaviour
 		float sx = transform.localScale.x;
 		float sy = transform.localScale.y;
 		
-		float s1 = sx * (float)DefaultScreenHeight / (float)DefaultScreenWidth * screenWidth / screenHeight;
-		float s2 = sy * (float)DefaultScreenWidth / (float)DefaultScreenHeight * (float)screenWidth / (float)screenHeight;
-		float s3 = sy * (float)DefaultScreenHeight / (float)DefaultScreenWidth * (float)screenWidth / (float)screenHeight;
-		
-		float s4 = sy * (float)DefaultScreenWidth / (float)DefaultScreenHeight * (float)screenHeight / (float)screenWidth;
-		float s5 = sy * (float)DefaultScreenHeight / (float)DefaultScreenWidth * (float)screenHeight / (float)screenWidth;
+		float scaleX = sx * (float)DefaultScreenHeight / DefaultScreenWidth * screenWidth / screenHeight;
+		float scaleY = sy * (float)DefaultScreenHeight / DefaultScreenWidth * screenWidth / screenHeight;
 		if(MultiresScale)
 		{
 			if (!maintainAspectRation) 
 			{
-				transform.localScale = new Vector3( s1, transform.localScale.y, transform.localScale.z);
+				transform.localScale = new Vector3( scaleX, transform.localScale.y, transform.localScale.z);
 			}
 			else
 			{
 				// With maintainAspectRation set, y gets the same factor as x so the sprite keeps
 				// its proportions.
-				transform.localScale = new Vector3(s1, s3, transform.localScale.z);
+				transform.localScale = new Vector3(scaleX, scaleY, transform.localScale.z);
 			}
 		}
 		if(MultiresPosition)
 		{
 			// Only x position is stretched, so buttons spread across wider screens while keeping
 			// their height.
-			float x = transform.localPosition.x * (float)DefaultScreenHeight / (float)DefaultScreenWidth * screenWidth / screenHeight;
+			float x = transform.localPosition.x * (float)DefaultScreenHeight / DefaultScreenWidth * screenWidth / screenHeight;
 			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}
 	}

@@ -16,9 +16,7 @@ namespace UnityEngine
 		public void Play(string animation) { playing = animation; }
 	}
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Component
 	{
 		public Sprite sprite;
 	}

@@ -87,7 +87,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
