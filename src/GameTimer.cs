@@ -11,7 +11,7 @@ public class GameTimer : MonoBehaviour {
 	
 	double start = -1, startTime = -1, seconds = -1, start_paused_seconds = -1, paused_seconds = -1;
 	float timeDelay = 0;
-	float offsetx;
+	float pixelsPerSecond;
 	
 	public Texture2D texture_gameplay_timebar_clock;
 	public Texture2D texture_gameplay_timebar;
@@ -59,10 +59,10 @@ public class GameTimer : MonoBehaviour {
 		
 		if(isPaused == false && isStarted)
 		{
-			// The bar shrinks by offsetx texture pixels per unpaused second. With a 400 wide
-			// texture and a 60 second duration, offsetx is about 6.67, so 60 seconds use up all
+			// The bar shrinks by pixelsPerSecond texture pixels per unpaused second. With a 400 wide
+			// texture and a 60 second duration, pixelsPerSecond is about 6.67, so 60 seconds use up all
 			// 400.
-			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width)- Utils.getX(offsetx)*(float)(Time.timeSinceLevelLoad - start -paused_seconds);
+			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width)- Utils.getX(pixelsPerSecond)*(float)(Time.timeSinceLevelLoad - start -paused_seconds);
 		}
 		GUI.DrawTexture(timebar_rect,texture_);
 		
@@ -102,12 +102,12 @@ public class GameTimer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Call this before the bar starts. A t of zero makes offsetx infinite.
+	/// Call this before the bar starts. A t of zero makes pixelsPerSecond infinite.
 	/// </summary>
 	public void SetTimeDuration(float t)
 	{
 		timeDelay = t;
-		offsetx = texture_gameplay_timebar.width/timeDelay;
+		pixelsPerSecond = texture_gameplay_timebar.width/timeDelay;
 	}
 	
 	public void Increment(float t)
@@ -115,7 +115,7 @@ public class GameTimer : MonoBehaviour {
 		start = start + t;
 		// Moving start later shortens elapsed time. If start would land in the future, the timer
 		// resets instead.
-		if(start > (double)Time.timeSinceLevelLoad)
+		if(start > Time.timeSinceLevelLoad)
 		{
 			reset();
 		}

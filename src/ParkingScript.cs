@@ -6,7 +6,7 @@ public class ParkingScript : MonoBehaviour {
 	public int nextCar;
 	public Transform target;
 	bool parkTrue = false;
-	bool b;
+	bool targetDestroyed;
 	bool  isTriggered = false;
 	// Use this for initialization
 	void Start () {
@@ -26,11 +26,11 @@ public class ParkingScript : MonoBehaviour {
 			// Each frame covers about 2*deltaTime of the remaining distance, around 3% at 60 fps,
 			// so the car slows as it nears the spot.
 			rigidbody.position = Vector3.Lerp(rigidbody.position, parking.transform.position, 2* Time.deltaTime);
-			// b makes the target get destroyed on the first parked frame only.
-			if(b== false)
+			// targetDestroyed makes the target get destroyed on the first parked frame only.
+			if(targetDestroyed== false)
 			{
 				Destroy(target.gameObject);				
-				b = true;				
+				targetDestroyed = true;				
 			}
 		}
 				
