@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, numbered as there.</summary>
+/// <summary>One test a job that the game offers.</summary>
 public class JobTests : GameTest
 {
 	[Fact]
-	public void Job01_LoadingPulsesBlocksInTurnThenLoadsMainMenuAfterFiveSeconds()
+	public void LoadingPulsesBlocksInTurnThenLoadsMainMenuAfterFiveSeconds()
 	{
 		Application.LoadLevel(0);
 		Do("wait 0.25");
@@ -22,7 +22,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_PlayLoadsTheFirstLevel()
+	public void PlayLoadsTheFirstLevel()
 	{
 		Application.LoadLevel(1);
 		Do("wait 0.1", "click button_play");
@@ -30,7 +30,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_PotatoRunsPickLoadSwapTractorsAndUnloadToSuccess()
+	public void PotatoRunsPickLoadSwapTractorsAndUnloadToSuccess()
 	{
 		Application.LoadLevel(2);
 		GameObject tractor = Obj("tractor1"), arrow = Obj("arrow_tractor1");
@@ -63,7 +63,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_SackRunsPickLoadSwapForkliftsAndUnloadToSuccess()
+	public void SackRunsPickLoadSwapForkliftsAndUnloadToSuccess()
 	{
 		Application.LoadLevel(3);
 		Do("forward 3");
@@ -89,7 +89,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_BayParkingSnapsOpensBarrierPassesControlAndSucceedsInTheGreenBay()
+	public void BayParkingSnapsOpensBarrierPassesControlAndSucceedsInTheGreenBay()
 	{
 		Application.LoadLevel(8);
 		GameObject car = Obj("car2");
@@ -107,7 +107,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_ParkingOnASpotEasesTheCarInAndPassesControl()
+	public void ParkingOnASpotEasesTheCarInAndPassesControl()
 	{
 		Application.LoadLevel(7);
 		GameObject car = Obj("car1"), marker = Obj("arrow_car1");
@@ -124,7 +124,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_ResultDialogShowsItsResultTextsAndRestartsOrGoesNext()
+	public void ResultDialogShowsItsResultTextsAndRestartsOrGoesNext()
 	{
 		Application.LoadLevel(9);
 		Do("wait 0.1");
@@ -157,7 +157,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_SpriteButtonShrinksAndSwapsWhilePressedAndClicksOnRelease()
+	public void SpriteButtonShrinksAndSwapsWhilePressedAndClicksOnRelease()
 	{
 		DialogButton button = PlayButton();
 		SpriteRenderer render = button.GetComponent<SpriteRenderer>();
@@ -171,7 +171,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_CountdownBarDrawsFrameShrinkingBarAndClock()
+	public void CountdownBarDrawsFrameShrinkingBarAndClock()
 	{
 		GameTimer timer = new GameObject("timer").AddComponent<GameTimer>();
 		timer.SetTimeDuration(60);
@@ -183,7 +183,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_SharedStateResetsTheRoundAndStoresAdRemoval()
+	public void SharedStateResetsTheRoundAndStoresAdRemoval()
 	{
 		PlayerPrefs.SetInt("removeads", 0);
 		PlayerPrefs.SetInt("unlocked", 1);
@@ -204,7 +204,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_GameOverEventsReachTheirSubscribers()
+	public void GameOverEventsReachTheirSubscribers()
 	{
 		int over = 0, collide = 0;
 		EventBroadcaster.EventAction onOver = () => over++, onCollide = () => collide++;
@@ -220,7 +220,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_MissionIntroPausesAndShowsTheMissionAfterATenthOfASecond()
+	public void MissionIntroPausesAndShowsTheMissionAfterATenthOfASecond()
 	{
 		GameObject player = new GameObject("player") { tag = "Player" }, mission = new GameObject("mission"), controls = new GameObject("controls");
 		Rotation rotation = player.AddComponent<Rotation>();
@@ -237,7 +237,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_ChaseMovesAt35ASecondFacingTheTargetWithoutOvershooting()
+	public void ChaseMovesAt35ASecondFacingTheTargetWithoutOvershooting()
 	{
 		GameObject target = new GameObject("target");
 		target.transform.position = new Vector3(60, 0, 80);
@@ -251,7 +251,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_SpinnersTurn18DegreesAFrameAboutZAnd18ASecondAboutY()
+	public void SpinnersTurn18DegreesAFrameAboutZAnd18ASecondAboutY()
 	{
 		Transform excavator = new GameObject("excavator").AddComponent<rotationexcavator>().transform;
 		Do("wait 1");
@@ -263,7 +263,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_PathGizmosJoinSuccessiveWaypoints()
+	public void PathGizmosJoinSuccessiveWaypoints()
 	{
 		GameObject path = new GameObject("path");
 		path.AddComponent<PathShow>();
@@ -276,7 +276,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_ResolutionFitScalesThePixelInset()
+	public void ResolutionFitScalesThePixelInset()
 	{
 		Screen.width = 1920;
 		Screen.height = 960;
